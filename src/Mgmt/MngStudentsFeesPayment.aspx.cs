@@ -15,6 +15,7 @@ public partial class MngStudentsFeesPayment : System.Web.UI.Page
     decimal feePaidSoFar = 0;
     protected void Page_Load(object sender, EventArgs e)
     {
+        Ajax.Utility.RegisterTypeForAjax(typeof(MngStudentsFeesPayment));
     }
     protected void gvMngStudentFee_RowCommand(object sender, GridViewCommandEventArgs e)
     {
@@ -81,6 +82,11 @@ public partial class MngStudentsFeesPayment : System.Web.UI.Page
     }
     protected void gvMngStudentFee_RowDataBound(object sender, GridViewRowEventArgs e)
     {
+        if (e.Row.RowType == DataControlRowType.Header)
+        {
+            committedFeeTotal = 0;
+            feePaidSoFar = 0;
+        }
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
             //Add running total value of Amount field to this particular field.

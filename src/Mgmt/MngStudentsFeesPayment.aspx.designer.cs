@@ -7,7 +7,7 @@ public partial class MngStudentsFeesPayment {
 	/// Auto-generated field.
 	/// To modify move field declaration from designer file to code-behind file.
 	/// </remarks>
-	protected global::ASP.coursebranchsemester_ascx cbs;
+	protected global::CourseBranchSemester cbs;
 
 	/// <summary>
 	/// btnShow control.

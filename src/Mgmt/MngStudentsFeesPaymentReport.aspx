@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="MngStudentsFeesPaymentReport.aspx.cs" Inherits="MngStudentsFeesPaymentReport" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="MngStudentsFeesPaymentReport.aspx.cs" Inherits="MngStudentsFeesPaymentReport" %>
 <%@ Register Src="~/CourseBranchSemester.ascx" TagName="CourseBranchSemester" TagPrefix="uc1" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
@@ -78,7 +78,7 @@
     </div>
     <div>
         &nbsp;
-        <asp:SqlDataSource ID="sds" runat="server" ConnectionString="<%$ ConnectionStrings:CAPCon %>"
+        <asp:SqlDataSource ID="sds" runat="server" ConnectionString="<%$ ConnectionStrings:CAPCon %>" ProviderName="<%$ ConnectionStrings:CAPCon.ProviderName %>"
             DataSourceMode="DataSet" SelectCommand="uspGetMngStudentsPayments" SelectCommandType="StoredProcedure">
             <SelectParameters>
                 <asp:ControlParameter ControlID="txtFromDate" Name="fromDate" PropertyName="Value" />

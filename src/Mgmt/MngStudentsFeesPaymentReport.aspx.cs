@@ -26,6 +26,10 @@ public partial class MngStudentsFeesPaymentReport : System.Web.UI.Page
 
     protected void gvMngStudentFee_RowDataBound(object sender, GridViewRowEventArgs e)
     {
+        if (e.Row.RowType == DataControlRowType.Header)
+        {
+            amountTotal = 0;
+        }
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
             amountTotal = amountTotal + Convert.ToDecimal(DataBinder.Eval(e.Row.DataItem, "Amount"));

@@ -14,7 +14,10 @@ public partial class Mgmt_mgmtaccount : System.Web.UI.Page
     }
     protected void lnkOut_Click(object sender, EventArgs e)
     {
+        Session["CompId"] = null;
+        Session["AuthToken"] = null;
+        Session["TokenId"] = null;
         FormsAuthentication.SignOut();
-        Response.Redirect("..\\adminlogin.aspx");
+        Response.Redirect("DefaultMgmt.aspx");
     }
 }

@@ -13,22 +13,6 @@ public partial class Mgmt_updatelogin : System.Web.UI.Page
     SqlConnection objCon = new SqlConnection(ConfigurationManager.ConnectionStrings["CAPCon"].ConnectionString);
     
   
-    protected void Page_Load(object sender, EventArgs e)
-    {
-            
-            if (!IsPostBack)
-            {
-
-                txtLogin.Focus();
-                string strGetValues;
-                strGetValues = "Select UserId,LoginName,PassWord from tblLogin where UserId=@UserId";
-                SqlDataSource1.SelectCommand = strGetValues; 
-                SqlDataSource1.SelectParameters.Add("UserId", Session["CompId"].ToString());
-            }
-            
-    }
-
-  
     protected void Button1_Click(object sender, EventArgs e)
     {
             CheckLogin();

@@ -27,6 +27,12 @@ public partial class Mgmt_updatelogin : System.Web.UI.Page
                 }
 
             }
+
+            txtLogin.Focus();
+            string strGetValues;
+            strGetValues = "Select UserId,LoginName,PassWord from tblLogin where UserId=@UserId";
+            SqlDataSource1.SelectCommand = strGetValues;
+            SqlDataSource1.SelectParameters.Add("UserId", Session["CompId"].ToString());
         }
     }
     [Ajax.AjaxMethod()]
