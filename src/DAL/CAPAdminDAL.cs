@@ -33,11 +33,11 @@ namespace NsCAPDAL
         {
             DataSet ds = new DataSet();
             using (DbCommand cmd = CreateCommand(sql, nameValues))
+            using (cmd.Connection)
             using (DbDataAdapter da = factory.CreateDataAdapter())
             {
                 da.SelectCommand = cmd;
                 da.Fill(ds);
-                cmd.Connection.Dispose();
             }
             return ds;
         }

@@ -14,6 +14,9 @@ public partial class Mgmt_DefaultMgmt : System.Web.UI.Page
             Session["CompId"] = dv[0]["UserId"].ToString();
             Response.Redirect("mgmtaccount.aspx");
         }
-        lblMsg.Text = "Invalid login name or password.";
+        else
+        {
+            lblMsg.Text = "Invalid login name or password.";
+        }
     }
 }
