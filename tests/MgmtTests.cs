@@ -179,7 +179,7 @@ public class FeePaymentAjaxTests
 
 public class LoginTests
 {
-    // A new login name with password "old", logged in with the password given.
+    // Logs in with the password given; with create, the login name is first added with password "old".
     static Browser Login(string name, string password, bool create = false)
     {
         if (create)

@@ -75,18 +75,18 @@ namespace NsCAPDAL
         {
             string[] ids = strIds.Split(',');
             string[] amounts = strAmounts.Split(',');
-            decimal amount;
-            foreach (string a in amounts)
+            decimal[] values = new decimal[amounts.Length];
+            for (int i = 0; i < amounts.Length; i++)
             {
-                if (!decimal.TryParse(a, out amount))
+                if (!decimal.TryParse(amounts[i], out values[i]))
                 {
-                    return "'" + a + "' is not a valid amount. Nothing is saved.";
+                    return "'" + amounts[i] + "' is not a valid amount. Nothing is saved.";
                 }
             }
             for (int i = 0; i < ids.Length; i++)
             {
                 ExecuteNonQuery("REPLACE INTO tblCommitFee (StudentId, FeeTypeId, CommitAmount) VALUES (@StudentId, @FeeTypeId, @CommitAmount)",
-                    "@StudentId", ids[i], "@FeeTypeId", feeTypeId, "@CommitAmount", decimal.Parse(amounts[i]));
+                    "@StudentId", ids[i], "@FeeTypeId", feeTypeId, "@CommitAmount", values[i]);
             }
             return "Committed amounts saved successfully.";
         }
