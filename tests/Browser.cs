@@ -78,12 +78,12 @@ public static class Db
     }
 
     // Course, branch and semester n, with tuition fee n of that amount for management students, and those of its management students
-    // (roll number R{id}, name Student{id}, password pw{id}).
+    // (roll number R{id}, name Student{id}, no password).
     public static void Course(int n, int tuitionFee, params int[] students)
     {
         Exec($"INSERT INTO tblCourse VALUES ({n}, 'Course{n}'); INSERT INTO tblBranch VALUES ({n}, 'Branch{n}'); INSERT INTO tblSemester VALUES ({n}, 'Sem{n}');"
             + $"INSERT INTO tblFeeType VALUES ({n}, 'Tuition Fee', {n}, {n}, {n}, 'M', 1, 'Year', {tuitionFee})");
         foreach (var id in students)
-            Exec($"INSERT INTO tblStudent VALUES ({id}, 'R{id}', 'Student{id}', {n}, {n}, {n}, 'M', 1, 'pw{id}')");
+            Exec($"INSERT INTO tblStudent VALUES ({id}, 'R{id}', 'Student{id}', {n}, {n}, {n}, 'M', 1, NULL)");
     }
 }

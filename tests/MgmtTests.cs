@@ -152,17 +152,19 @@ public class FeePaymentAjaxTests
     {
         Db.Course(9440, 10000, 9441);
         var b = new Browser(Page);
-        Assert.True(b.Ajax(Cls, "MatchOldPassword", "9441", "pw9441").GetBoolean());
+        b.Ajax(Cls, "ResetStudentPassword", "9441");
+        Assert.True(b.Ajax(Cls, "MatchOldPassword", "9441", "R9441").GetBoolean());
         Assert.False(b.Ajax(Cls, "MatchOldPassword", "9441", "pw").GetBoolean());
     }
 
     [Fact]
-    public void ResetStudentPassword_sets_it_to_the_roll_number()
+    public void ResetStudentPassword_sets_it_to_the_roll_number_stored_hashed()
     {
         Db.Course(9450, 10000, 9451);
         var b = new Browser(Page);
         Assert.Contains("reset", b.Ajax(Cls, "ResetStudentPassword", "9451").GetString());
         Assert.True(b.Ajax(Cls, "MatchOldPassword", "9451", "R9451").GetBoolean());
+        Assert.NotEqual("R9451", Db.Exec("SELECT Password FROM tblStudent WHERE StudentId = 9451"));
     }
 
     [Fact]

@@ -8,7 +8,7 @@ CREATE TABLE tblSemester (SemesterId INT PRIMARY KEY, SemesterName VARCHAR(20) N
 -- AdmissionType 'M': management students.
 CREATE TABLE tblStudent (StudentId INT PRIMARY KEY, RollNo VARCHAR(20) NOT NULL, StudentName VARCHAR(100) NOT NULL,
     CourseId INT NOT NULL, BranchId INT NOT NULL, SemesterId INT NOT NULL, AdmissionType CHAR(1) NOT NULL,
-    StudentTypeId INT NOT NULL DEFAULT 1, Password VARCHAR(50));
+    StudentTypeId INT NOT NULL DEFAULT 1, Password VARCHAR(100));
 CREATE TABLE tblFeeType (FeeTypeId INT PRIMARY KEY, FeeName VARCHAR(50) NOT NULL, CourseId INT NOT NULL, BranchId INT NOT NULL,
     SemesterId INT NOT NULL, AdmissionType CHAR(1) NOT NULL, StudentTypeId INT NOT NULL DEFAULT 1, PayPeriod VARCHAR(20) NOT NULL DEFAULT 'Year',
     ActualAmount DECIMAL(12,2) NOT NULL);

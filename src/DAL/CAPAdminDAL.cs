@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
+using System.Security.Cryptography;
 using System.Text;
 using Commons;
 
@@ -159,17 +160,37 @@ namespace NsCAPDAL
 
         public bool CheckPassword(string studentId, string pwd)
         {
-            return GetDataSet("SELECT StudentId FROM tblStudent WHERE StudentId = @StudentId AND Password = @Password",
-                "@StudentId", studentId, "@Password", pwd).Tables[0].Rows.Count > 0;
+            DataTable dt = GetDataSet("SELECT Password FROM tblStudent WHERE StudentId = @StudentId", "@StudentId", studentId).Tables[0];
+            string stored = dt.Rows.Count > 0 ? dt.Rows[0]["Password"].ToString() : "";
+            return stored.IndexOf(':') == 24 && HashPassword(pwd, Convert.FromBase64String(stored.Substring(0, 24))) == stored;
         }
 
         public string ResetStudentPassword(string studentId)
         {
-            if (ExecuteNonQuery("UPDATE tblStudent SET Password = RollNo WHERE StudentId = @StudentId", "@StudentId", studentId) == 0)
+            DataTable dt = GetDataSet("SELECT RollNo FROM tblStudent WHERE StudentId = @StudentId", "@StudentId", studentId).Tables[0];
+            if (dt.Rows.Count == 0 || ExecuteNonQuery("UPDATE tblStudent SET Password = @Password WHERE StudentId = @StudentId",
+                "@StudentId", studentId, "@Password", HashPassword(dt.Rows[0]["RollNo"].ToString(), null)) == 0)
             {
                 return "Student not found.";
             }
             return "Password has been reset to the student's roll number.";
+        }
+
+        // Student passwords are stored as "salt:hash", both base64: PBKDF2 (SHA-256) of the password with a 16-byte salt, new where none is given.
+        private static string HashPassword(string pwd, byte[] salt)
+        {
+            if (salt == null)
+            {
+                salt = new byte[16];
+                using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+                {
+                    rng.GetBytes(salt);
+                }
+            }
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(pwd, salt, 10000, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(kdf.GetBytes(32));
+            }
         }
 
         public DataTable GetChairmanCredentials()
