@@ -5,7 +5,7 @@ namespace NsCAPDAL
 {
     public class General
     {
-        public static string EncryptFromBase64String(string text)
+        public static string EncryptToBase64String(string text)
         {
             return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
         }

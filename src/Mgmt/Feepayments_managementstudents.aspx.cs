@@ -69,20 +69,20 @@ public partial class Feepayments_managementstudents : System.Web.UI.Page
                 sb.Append("</tr>");
 
                 int i = 1;
-                double commmittedFee;
+                double committedFee;
                 foreach (DataRow dr in dtStudents.Rows)
                 {
-                    commmittedFee = actualamount;
+                    committedFee = actualamount;
                     if (dr["CommitAmount"] != DBNull.Value)
                     {
-                        commmittedFee = Convert.ToDouble(dr["CommitAmount"]);
+                        committedFee = Convert.ToDouble(dr["CommitAmount"]);
                     }
                     sb.Append("<tr>");
                     sb.Append("<td>" + i + "</td>");
                     sb.Append("<td style='display:none'>" + dr["StudentId"].ToString() + "</td>");
                     sb.Append("<td align='left'>" + dr["RollNo"].ToString() + "</td>");
                     sb.Append("<td align='left'>" + dr["StudentName"].ToString() + "</td>");
-                    sb.Append("<td align='right'><input type='text' id='txt" + i + "' value='" + commmittedFee.ToString("#.00") + "' style='text-align:right'/></td>");
+                    sb.Append("<td align='right'><input type='text' id='txt" + i + "' value='" + committedFee.ToString("#.00") + "' style='text-align:right'/></td>");
                     sb.Append("</tr>");
                     i++;
                 }

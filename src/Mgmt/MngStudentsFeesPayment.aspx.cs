@@ -12,7 +12,7 @@ public partial class MngStudentsFeesPayment : System.Web.UI.Page
 {
     bool pageHasErrors;
     decimal committedFeeTotal = 0;
-    decimal feePaidSoFar = 0;
+    decimal feePaidSoFarTotal = 0;
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(MngStudentsFeesPayment));
@@ -85,19 +85,19 @@ public partial class MngStudentsFeesPayment : System.Web.UI.Page
         if (e.Row.RowType == DataControlRowType.Header)
         {
             committedFeeTotal = 0;
-            feePaidSoFar = 0;
+            feePaidSoFarTotal = 0;
         }
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
             //Add running total value of Amount field to this particular field.
             committedFeeTotal = committedFeeTotal + Convert.ToDecimal(DataBinder.Eval(e.Row.DataItem, "CommitAmount"));
-            feePaidSoFar = feePaidSoFar + Convert.ToDecimal(DataBinder.Eval(e.Row.DataItem, "AmountPaid"));
+            feePaidSoFarTotal = feePaidSoFarTotal + Convert.ToDecimal(DataBinder.Eval(e.Row.DataItem, "AmountPaid"));
         }
         if (e.Row.RowType == DataControlRowType.Footer)
         {
             e.Row.Cells[1].Text = "Totals :";
             e.Row.Cells[2].Text = String.Format("{0:0,0.00}", committedFeeTotal);
-            e.Row.Cells[3].Text = String.Format("{0:0,0.00}",feePaidSoFar);
+            e.Row.Cells[3].Text = String.Format("{0:0,0.00}",feePaidSoFarTotal);
             //Give alignment to the Total Cell as per your requirement.
             e.Row.Cells[2].Attributes.Add("align", "right");
             e.Row.Cells[3].Attributes.Add("align", "right");

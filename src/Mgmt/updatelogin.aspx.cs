@@ -39,7 +39,7 @@ public partial class Mgmt_updatelogin : System.Web.UI.Page
     public string UpdateCredentials(string LoginId, string Pwd)
     {
         objAdmin = new CAPAdminDAL();
-        Pwd= General.EncryptFromBase64String(Pwd);
+        Pwd= General.EncryptToBase64String(Pwd);
         return objAdmin.UpdateChairmanCredentials(LoginId, Pwd);
     }
 }
