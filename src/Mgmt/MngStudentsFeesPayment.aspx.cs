@@ -28,8 +28,6 @@ public partial class MngStudentsFeesPayment : System.Web.UI.Page
             //Retrieve the row that contains the button clicked 
             //by the user from the Rows collection.
             GridViewRow row = gvMngStudentFee.Rows[index];
-            //Get the value of column 0 from the selected row.
-            String rollno = gvMngStudentFee.Rows[index].Cells[0].Text;
             double committedfee = Convert.ToDouble(row.Cells[2].Text);
             double feePaidSoFar = Convert.ToDouble(row.Cells[3].Text);
             String feePaidNow = (row.Cells[4].Controls[1] as TextBox).Text;

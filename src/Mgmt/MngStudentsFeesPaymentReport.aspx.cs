@@ -11,7 +11,6 @@ using Commons;
 
 public partial class MngStudentsFeesPaymentReport : System.Web.UI.Page
 { 
-    private bool pageHasErrors;
     private decimal amountTotal = 0;
 
     protected void Page_Load(object sender, EventArgs e)

@@ -22,16 +22,13 @@ public partial class Mgmt_updatelogin : System.Web.UI.Page
                 if (dt.Rows.Count > 0)
                 {
                     txtId.Text = dt.Rows[0]["LoginId"].ToString();
-                    String pwd = General.DecryptFromBase64String(dt.Rows[0]["LoginPwd"].ToString());
-                    txtPwd.Text = pwd;
+                    txtPwd.Text = General.DecryptFromBase64String(dt.Rows[0]["LoginPwd"].ToString());
                 }
 
             }
 
             txtLogin.Focus();
-            string strGetValues;
-            strGetValues = "Select UserId,LoginName,PassWord from tblLogin where UserId=@UserId";
-            SqlDataSource1.SelectCommand = strGetValues;
+            SqlDataSource1.SelectCommand = "Select UserId,LoginName,PassWord from tblLogin where UserId=@UserId";
             SqlDataSource1.SelectParameters.Add("UserId", Session["CompId"].ToString());
         }
     }
